@@ -1,0 +1,4 @@
+public enum mode_options {
+    Full,
+    Free
+}

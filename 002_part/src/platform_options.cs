@@ -1,0 +1,5 @@
+public enum platform_options {
+    Android,
+    IOs,
+    PC
+}
