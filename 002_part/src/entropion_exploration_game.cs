@@ -65,7 +65,7 @@ public class entropion_exploration_game : MonoBehaviour
 
     private void ShowMsg()
     {
-        string help = PlayerPrefs.GetString("Ayuda");
+        string help = PlayerPrefs.GetString("APP_Help");
 
         if (help == "On")
         {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class entropion_exploration_user_interaction : MonoBehaviour 
 {
-    public entropion_exploration_eyelid eyelid_sc;
+    public entropion_procedure_eyelid eyelid_sc;
 
     private int prev_pos_x;
     private int prev_pos_y;

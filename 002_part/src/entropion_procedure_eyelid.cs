@@ -5,7 +5,7 @@ public class entropion_procedure_eyelid : MonoBehaviour
     public GameObject eyelid;
     public bool eyelid_placed;
 
-    private bool touching;
+    public bool touching;
     private float prev_y;
     private bool first_touch;
 

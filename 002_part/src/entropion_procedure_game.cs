@@ -13,7 +13,7 @@ public class entropion_procedure_game : MonoBehaviour
     public GameObject forceps;
     public GameObject sutures;
     public GameObject arrow_group_top;
-    public entropion_procedure_finger_controller user_interaction;
+    public entropion_procedure_user_interaction user_interaction;
     public entropion_procedure_eyelid eyelid_sc;
     public entropion_procedure_jaeger jaeger_sc;
     public entropion_procedure_scalpel scalpel_sc;

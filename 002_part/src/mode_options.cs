@@ -1,4 +1,5 @@
 public enum mode_options {
     Full,
-    Free
+    Free,
+    y2020
 }

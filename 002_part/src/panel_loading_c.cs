@@ -57,6 +57,11 @@ public class panel_loading_c : MonoBehaviour {
         GUI.Label(new Rect(x, y, w, h), GiveMeMessage("cargando_may"));
     }
 
+    public void ShowLoadingDialog()
+    {
+        show = true;
+    }
+
     string GiveMeMessage(string id)
     {
         if (idioma == "Spanish" && id == "cargando_may")

@@ -4,7 +4,7 @@ public static class sounds
 {
     public static void Play(string id)
     {
-        string sonido = PlayerPrefs.GetString("Sonido");
+        string sonido = PlayerPrefs.GetString("APP_Sound");
         if (sonido == "On")
         {
             AudioClip sound = (AudioClip)Resources.Load("sounds/" + id); 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class visualizador_skull_game : MonoBehaviour {
 
 	public TouchScript.Behaviors.Visualizer.finger_controller finger_controller_sc;
-	public loading_dialog loading_dialog_sc;
+	public panel_loading_c loading_dialog_sc;
 
 	// Use this for initialization
 	void Start () {

@@ -2,21 +2,21 @@ using UnityEngine;
 using UnityEngine.UI;
 
 [System.Serializable]
-public class user_interaction : MonoBehaviour
+public class visualizador_user_interaction : MonoBehaviour
 {
 	int prev_pos_x;
 	int prev_pos_y;
 	bool first_click;
 
-	GameObject object_x;
-	GameObject object_y;
+	protected GameObject object_x;
+	protected GameObject object_y;
 
 	bool double_touch;
 
 	bool touching_menu;
 
-	float dx;
-	float dy;
+	protected float dx;
+	protected float dy;
 
 	public virtual void Awake()
 	{

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class light_bar_pushed : MonoBehaviour
+{
+	public bool pushed;
+}

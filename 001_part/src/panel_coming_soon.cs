@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class panel_coming_soon : MonoBehaviour
+{
+}

@@ -1,0 +1,3 @@
+public class visualizador_finger_controller : TouchScript.Behaviors.Visualizer.finger_controller
+{
+}

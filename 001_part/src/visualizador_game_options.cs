@@ -1,0 +1,4 @@
+public enum visualizador_game_options {
+	Full,
+	Focused
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class visualizador_user_interaction_limited : MonoBehaviour
+{
+}
