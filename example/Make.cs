@@ -41,4 +41,30 @@ static class Make
         t.text = text;
         return t;
     }
+
+    // The entropion scenes: the turning model /main_object/object_y/object_x with the eyelid, and the info canvas.
+    internal static entropion_procedure_eyelid Eyelid(bool touchable)
+    {
+        GameObject lid = Part("eyelid", Obj("object_x", Obj("object_y", Obj("main_object"))), V(0.5f, 2, -6));
+        lid.GetComponent<BoxCollider>().enabled = touchable;
+        Clips(lid, "move", "cut1", "cut2", "close");
+        lid.AddComponent<blinker>();
+        var e = lid.AddComponent<entropion_procedure_eyelid>();
+        e.eyelid = lid;
+        return e;
+    }
+
+    internal static info_canvas InfoCanvas()
+    {
+        GameObject go = Obj("info_canvas"), panel = Obj("panel", go);
+        panel.SetActive(false);
+        go.AddComponent<AudioSource>();
+        var c = go.AddComponent<info_canvas>();
+        c.panel = panel;
+        c.msg = Text("msg", panel);
+        Text("title", panel).gameObject.AddComponent<gui_text_l>().text_id = "TUTORIAL_ENTROPION";
+        c.audio_panel = Sound("panel");
+        c.audio_click = Sound("click");
+        return c;
+    }
 }

@@ -14,6 +14,11 @@ public static class Player
         { "configuration", configuration_scene.Build },
         { "splashscreen", splashscreen_scene.Build },
         { "main_ui", main_ui_scene.Build },
+        { "entropion_exploration", entropion_exploration_scene.Build },
+        { "entropion_procedure", entropion_procedure_scene.Build },
+        { "visualizador_int", visualizador_int_scene.Build },
+        { "visualizador_skull", visualizador_skull_scene.Build },
+        { "visualizador", visualizador_scene.Build },
     };
 
     static Action<string> output;

@@ -121,14 +121,26 @@ namespace UnityEngine
             return live;
         }
 
+        // Start for every behaviour that is due, those enabled or activated by a Start among them.
+        static void Starts()
+        {
+            for (bool again = true; again;)
+            {
+                again = false;
+                foreach (Behaviour b in Live())
+                    if (!b.started && b.awoken && b.enabled && !b.gameObject.destroyed && b.gameObject.activeInHierarchy)
+                    {
+                        b.started = again = true;
+                        Send(b, "Start");
+                    }
+            }
+        }
+
         static void Each(string message)
         {
-            bool start = message == "Start";
             foreach (Behaviour b in Live())
             {
-                if (!b.enabled || b.gameObject.destroyed || !b.gameObject.activeInHierarchy) continue;
-                if (start && (b.started || !b.awoken) || !start && !b.started) continue;
-                b.started = true;
+                if (!b.enabled || b.gameObject.destroyed || !b.gameObject.activeInHierarchy || !b.started) continue;
                 if (message == "OnGUI") GUI.skin = null;
                 Send(b, message);
             }
@@ -145,7 +157,7 @@ namespace UnityEngine
             }
             else if (Input.held && Touchable(drag_target)) SendAll(drag_target, "OnMouseDrag");
             if (!Input.held) drag_target = null;
-            Each("Start");
+            Starts();
             Each("Update");
             GUI.drawn.Clear();
             Each("OnGUI");
@@ -159,7 +171,6 @@ namespace UnityEngine
             next_scene = null;
             roots.Clear();
             press_target = drag_target = null;
-            GUI.drawn.Clear();
             if (!scenes.TryGetValue(name, out System.Action builder))
             {
                 print("error no scene " + name);

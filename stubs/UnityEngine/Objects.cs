@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         public static void Destroy(Object obj)
         {
@@ -128,6 +128,9 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public GameObject gameObject => go;
+
+        // A component's name is its object's.
+        public override string name { get => go.name; set => go.name = value; }
 
         public Transform transform => go.transform;
 
