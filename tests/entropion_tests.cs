@@ -63,7 +63,7 @@ public class entropion_tests
     public void Title_and_loading_panel_are_in_the_chosen_language(string language, string title, string loading)
     {
         var lines = Open("entropion_exploration", language);
-        Play.Do("button /panel_loading ShowLoadingDialog\nshow");
+        Play.Do("show\nbutton /entropion_exploration_game OpenSurgery\nshow");
         Assert.Contains("  text /info_canvas/panel/title: " + title, lines);
         Assert.Contains(lines, l => l.StartsWith("  Label ") && l.EndsWith(") " + loading));
     }

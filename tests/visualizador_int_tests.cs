@@ -43,16 +43,17 @@ public class visualizador_int_tests
     [Fact]
     public void Skull_turns_on_a_drag_resets_and_opens_the_atlas_with_the_loading_panel()
     {
-        Play.Run("visualizador_skull", "move 640 360\ndown\nmove 900 500 10\nup\nframes 30");
+        Play.Start("visualizador_skull");
+        PlayerPrefs.SetString("APP_Language", "English");
+        Play.Do("move 640 360\ndown\nmove 900 500 10\nup\nframes 30");
         Assert.NotEqual(start, Turn("object_x"));
         Assert.NotEqual(start, Turn("object_y"));
         Play.Do("button /visualizador_skull_game ResetAPP");
         Assert.Equal(start, Turn("object_x"));
         Assert.Equal(start, Turn("object_y"));
-        var panel = Play.Get<panel_loading_c>("panel_loading");
         Play.Do("button /visualizador_skull_game OpenAnatomy");
-        Assert.True(panel.show);
-        Assert.Contains(Play.lines, l => l.EndsWith("scene visualizador"));
+        Assert.Contains(GUI.drawn, d => d.StartsWith("Label ") && d.EndsWith(" LOADING..."));
+        Assert.Equal("scene visualizador", Play.lines[^1]);
         Assert.Null(Play.Find("skull"));
     }
 

@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public class GUISkin : Object
     {
-        public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle();
+        public GUIStyle label = new GUIStyle(), button = new GUIStyle();
     }
 
     public static class GUI

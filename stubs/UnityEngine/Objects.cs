@@ -51,8 +51,6 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
 
-        public bool activeSelf => active_self;
-
         internal bool activeInHierarchy => active_self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public bool active
@@ -138,7 +136,6 @@ namespace UnityEngine
 
         public Component GetComponent(System.Type type) => go.GetComponent(type);
 
-        public Component GetComponent(string type) => go.GetComponent(type);
 
         // What a copy must not share with its original.
         internal virtual void Cloned() { }
