@@ -23,6 +23,9 @@ static class Make
         return go;
     }
 
+    // The pair the scripts turn by a drag: /main_object/object_y/object_x; gives object_x.
+    internal static GameObject TurningModel() => Obj("object_x", Obj("object_y", Obj("main_object")));
+
     internal static Camera Camera(Vector3 position) => Obj("main_camera", null, position).AddComponent<Camera>();
 
     internal static Animation Clips(GameObject go, params string[] clips)
@@ -45,7 +48,7 @@ static class Make
     // The entropion scenes: the turning model /main_object/object_y/object_x with the eyelid, and the info canvas.
     internal static entropion_procedure_eyelid Eyelid(bool touchable)
     {
-        GameObject lid = Part("eyelid", Obj("object_x", Obj("object_y", Obj("main_object"))), V(0.5f, 2, -6));
+        GameObject lid = Part("eyelid", TurningModel(), V(0.5f, 2, -6));
         lid.GetComponent<BoxCollider>().enabled = touchable;
         Clips(lid, "move", "cut1", "cut2", "close");
         lid.AddComponent<blinker>();

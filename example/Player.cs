@@ -109,10 +109,12 @@ public static class Player
         }
     }
 
+    // The scene's camera: the first active one.
+    static Camera MainCamera() => Engine.All().Find(g => g.activeInHierarchy && g.GetComponent<Camera>() != null)?.GetComponent<Camera>();
+
     static Vector3 ScreenPoint(Vector3 world)
     {
-        GameObject cam = Engine.All().Find(g => g.activeInHierarchy && g.GetComponent<Camera>() != null);
-        Vector3 p = cam.GetComponent<Camera>().WorldToScreenPoint(world);
+        Vector3 p = MainCamera().WorldToScreenPoint(world);
         return new Vector3(p.x, p.y, 0);
     }
 
@@ -150,7 +152,7 @@ public static class Player
             if (go.activeInHierarchy && go.GetComponent<Text>() is Text t)
                 output($"  text {Engine.Path(go)}: {t.text}");
         foreach (string d in GUI.drawn) output("  " + d);
-        GameObject cam = Engine.All().Find(g => g.activeInHierarchy && g.GetComponent<Camera>() != null);
+        Camera cam = MainCamera();
         if (cam != null) output("  camera " + cam.transform.position);
     }
 

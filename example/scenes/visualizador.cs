@@ -34,7 +34,7 @@ static class visualizador_scene
             if (parts[i] == "ojo2:zeiss1") p.AddComponent<visualizador_zeiss>();
         }
         Make.Part("ojo2:iris1", Make.Obj("iris_anim", model), Make.V(0, 2, 0));
-        Make.Obj("object_x", Make.Obj("object_y", Make.Obj("main_object")));
+        Make.TurningModel();
         Make.Obj("focused_object");
 
         game.eyelid_complete = Make.Obj("eyelid_complete", null, Make.V(0, -3, 0));

@@ -14,7 +14,7 @@ static class visualizador_int_scene
         light_bar.light_arrow = new Texture2D { name = "light_arrow" };
         light_bar.light_bar_pushed_sc = Make.Obj("light_bar_pushed").AddComponent<light_bar_pushed>();
 
-        GameObject model = Make.Obj("object_x", Make.Obj("object_y", Make.Obj("main_object")));
+        GameObject model = Make.TurningModel();
         GameObject skin = Make.Part("skin", model, Make.V(0, 5, 0));
         skin.AddComponent<visualizador_int_object_remover>();
         GameObject lashes = Make.Part("eyelashes", model, Make.V(0, 3, 0), false);

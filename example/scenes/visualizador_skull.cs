@@ -6,7 +6,7 @@ static class visualizador_skull_scene
     internal static void Build()
     {
         Make.Camera(Make.V(0, 0, -10));
-        Make.Part("skull", Make.Obj("object_x", Make.Obj("object_y", Make.Obj("main_object"))), default, false);
+        Make.Part("skull", Make.TurningModel(), default, false);
 
         var game = Make.Obj("visualizador_skull_game").AddComponent<visualizador_skull_game>();
         game.finger_controller_sc = Make.Obj("finger_controller").AddComponent<TouchScript.Behaviors.Visualizer.finger_controller>();

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: objects, components and the transform hierarchy, as the game's scripts use them.
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
