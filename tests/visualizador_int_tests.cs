@@ -24,9 +24,9 @@ public class visualizador_int_tests
         Play.Do("up\nframes 300");
         Assert.InRange(Pupil(), -0.05f, 0.05f);
         Play.Do("move 105 360\ndown\nmove 105 150 10\nup\nframes 500");
-        Assert.InRange(Play.Get<Light>("light_var").intensity, 0.05f, 0.07f);
         Assert.InRange(Pupil(), 0.8f, 0.9f);
-        Play.Do("move 640 360\ndown\nmove 900 360 10\nup");
+        Play.Do("move 600 360\ndown\nmove 100 600 10\nup\nframes 1");
+        Assert.InRange(Play.Get<Light>("light_var").intensity, 0.05f, 0.07f);
         Assert.NotEqual(start, Turn("object_x"));
     }
 

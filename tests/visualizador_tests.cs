@@ -119,7 +119,7 @@ public class visualizador_tests
         Pick("Párpado");
         Assert.Equal(1 << 10, camera.cullingMask & (1 << 10 | 1));
         Assert.Equal("Eyelid", Play.Get<visualization_mode>("/visualization_mode").v_mode);
-        Play.Do("move 300 300\ndown\nmove 900 300 10\nup\nframes 5");
+        Play.Do("move 300 300\ndown\nmove 1200 300 10\nup\nframes 5");
         Assert.Equal(353f, Turn(X), 2);
         Touch("/main_object/eyelid_complete/orbicularis");
         Play.Do("frames 1");

@@ -152,6 +152,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             if (Input.went_down)
             {
+                Input.down_at = Input.pointer;
                 drag_target = Touchable(press_target) ? press_target : null;
                 if (drag_target != null) SendAll(drag_target, "OnMouseDown");
             }
@@ -207,7 +208,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static Vector3 pointer;
+        internal static Vector3 pointer, down_at;
         internal static bool held, went_down, went_up;
         internal static KeyCode? key_up;
         internal static int touches;

@@ -36,17 +36,19 @@ namespace UnityEngine
         static bool Draw(string kind, Rect r, string text)
         {
             drawn.Add($"{kind} {r} {text}");
-            return r.Contains(Input.pointer.x, Screen.height - Input.pointer.y);
+            return Inside(r, Input.down_at);
         }
+
+        static bool Inside(Rect r, Vector3 p) => r.Contains(p.x, Screen.height - p.y);
 
         public static void Box(Rect position, string text) => Draw("Box", position, text);
 
         public static void Label(Rect position, string text) => Draw("Label", position, text);
 
-        // True on the frame the left button goes up inside it.
-        public static bool Button(Rect position, string text) => Draw("Button", position, text) && Input.went_up;
+        // True on the frame the left button goes up inside it, when it also went down inside it.
+        public static bool Button(Rect position, string text) => Draw("Button", position, text) && Inside(position, Input.pointer) && Input.went_up;
 
-        // True while the left button is held inside it.
+        // True while the left button is held, when it went down inside it.
         public static bool RepeatButton(Rect position, Texture2D image) => Draw("RepeatButton", position, image?.name) && Input.held;
     }
 }
