@@ -46,6 +46,18 @@ public class visualizador_tests
     }
 
     [Fact]
+    public void A_part_laid_out_after_the_iris_is_the_part_its_menu_names()
+    {
+        Play.Run("configuration", "frames 2");
+        System.Action build = Engine.scenes["visualizador"];
+        Engine.scenes["visualizador"] = () => { build(); GameObject.Find("/object/ojo2:cornea1").transform.parent = GameObject.Find("/object").transform; };
+        Play.Do("load visualizador\nframes 1");
+        Touch(O + "ojo2:cornea1");
+        Play.Do("frames 1");
+        Assert.Equal("Cornea|Info|Remove|Transparent|Focus", Menu());
+    }
+
+    [Fact]
     public void Remove_and_transparent_change_the_part_drag_turns_and_ResetAll_puts_all_back()
     {
         var lines = Atlas();
@@ -104,7 +116,7 @@ public class visualizador_tests
         Assert.Equal(visualizador_game_options.Focused, game.game_mode);
         Play.Do("key Escape\nframes 25");
         Pick("Posterior Segment");
-        Assert.Equal(new[] { "pSphere1", "ojo2:retina1" }, GameObject.FindGameObjectsWithTag("Object").Select(g => g.name));
+        Assert.Equal(new[] { "pSphere1", "ojo2:retina1" }, Engine.All().Where(g => g.tag == "Object" && g.active).Select(g => g.name));
         Pick("Retina");
         Assert.Equal("Retina|Info|Remove|Transparent|Focus", Menu());
         Assert.Equal(new Color(1, 0.85f, 0.3f, 1), Colour(O + "ojo2:retina1"));

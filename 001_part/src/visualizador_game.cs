@@ -125,7 +125,7 @@ public class visualizador_game : MonoBehaviour
 		
 		// Get all objects from every system and create the system structure
 		all_objects = new Array();
-		all_objects = GameObject.FindGameObjectsWithTag("Object");
+		foreach(interact interact_aux in all_objects_interacts) all_objects.Add(interact_aux.gameObject);
 		
 		CreateSystems();
 		

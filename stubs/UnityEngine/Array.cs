@@ -19,12 +19,5 @@ namespace UnityScript.Lang
         }
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
-
-        public static implicit operator Array(System.Array array)
-        {
-            var list = new Array();
-            foreach (object item in array) list.Add(item);
-            return list;
-        }
     }
 }

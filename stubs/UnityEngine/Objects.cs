@@ -83,9 +83,6 @@ namespace UnityEngine
 
         public static GameObject Find(string path) => Engine.Find(path, false);
 
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.All().FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
-
         internal void Remove()
         {
             if (transform.parent_t != null) transform.parent_t.children.Remove(transform);
