@@ -39,11 +39,8 @@ public class entropion_exploration_user_interaction : MonoBehaviour
                 int x;
                 int y;
 
-                {
-                    Vector3 p = Input.mousePosition;
-                    x = (int)p.x;
-                    y = (int)Input.mousePosition.y;
-                }
+                x = (int)Input.mousePosition.x;
+                y = (int)Input.mousePosition.y;
 
                 if (first_click)
                 {
@@ -51,8 +48,8 @@ public class entropion_exploration_user_interaction : MonoBehaviour
                 }
                 else
                 {
-                    dx = ( (float)x * 1.0f - (float)prev_pos_x * 1.0f) / ((float)Screen.width * 1.0f);
-                    dy = ((float)y * 1.0f - (float)prev_pos_y * 1.0f) / ((float)Screen.height * 1.0f);
+                    dx = (x - prev_pos_x) / (float)Screen.width;
+                    dy = (y - prev_pos_y) / (float)Screen.height;
                 }
 
                 prev_pos_x = x;

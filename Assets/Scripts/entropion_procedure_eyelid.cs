@@ -32,7 +32,7 @@ public class entropion_procedure_eyelid : MonoBehaviour
         {
             if (!first_touch)
             {
-                float dy = (prev_y - Input.mousePosition.y) / ((float)Screen.height * 1.0f);
+                float dy = (prev_y - Input.mousePosition.y) / Screen.height;
 
                 eyelid.GetComponent<Animation>()["move"].normalizedTime += Time.deltaTime * dy * 600;
 

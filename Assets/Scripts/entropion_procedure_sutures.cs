@@ -41,8 +41,8 @@ public class entropion_procedure_sutures : MonoBehaviour {
 	void Update () {
 		if(state == 0 && suture <= 7) {
 			Suture();
-			if(eyelid.GetComponent<Animation>()["close"].normalizedTime >= d_suture * suture * 1.0f) {
-				eyelid.GetComponent<Animation>()["close"].normalizedTime = d_suture * suture * 1.0f;
+			if(eyelid.GetComponent<Animation>()["close"].normalizedTime >= d_suture * suture) {
+				eyelid.GetComponent<Animation>()["close"].normalizedTime = d_suture * suture;
 				suture = suture + 1;
 				if(suture == 2) {
 					suture_sc = suture2_sc;
@@ -106,7 +106,7 @@ public class entropion_procedure_sutures : MonoBehaviour {
 	void Suture() {
 		if(suture_sc.touching == true) {
 			if(first_touch == false) {
-				float delta_y = Mathf.Abs((prev_y - Input.mousePosition.y) / (Screen.height*1.0f)) * 2.5f;
+				float delta_y = Mathf.Abs((prev_y - Input.mousePosition.y) / Screen.height) * 2.5f;
 				eyelid.GetComponent<Animation>()["close"].normalizedTime =  eyelid.GetComponent<Animation>()["close"].normalizedTime + delta_y;
 			}
 			first_touch = false;

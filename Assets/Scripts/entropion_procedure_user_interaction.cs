@@ -31,8 +31,8 @@ public class entropion_procedure_user_interaction : MonoBehaviour {
 				first_click = false;
 			}
 			else {
-				dx = (x*1.0f - prev_pos_x*1.0f) / (Screen.width*1.0f);
-				dy = (y*1.0f - prev_pos_y*1.0f) / (Screen.height*1.0f);
+				dx = (x - prev_pos_x) / (Screen.width*1.0f);
+				dy = (y - prev_pos_y) / (Screen.height*1.0f);
 			}
 			prev_pos_x = x;
 			prev_pos_y = y;

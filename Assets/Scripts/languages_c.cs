@@ -81,7 +81,7 @@ public static class languages_c
             }
             if (id == "entropion_jaeger2")
             {
-                txt = "Remove the Jaeger lid plate."; ;
+                txt = "Remove the Jaeger lid plate.";
             }
             if (id == "tutorial_finish")
             {

@@ -572,14 +572,12 @@ public class visualizador_game : MonoBehaviour
 	public void Focus(){
 		// Move camera
 		Vector3 camera_aux;
-		int i;
 		
 		camera_aux = main_camera.transform.position;
 		camera_aux.x = 0;
 		main_camera.transform.position = camera_aux;
-		i = 0;
 		camera_aux = main_camera.transform.position;
-		camera_aux.y = i;
+		camera_aux.y = 0;
 		main_camera.transform.position = camera_aux;
 		
 		
@@ -845,14 +843,12 @@ public class visualizador_game : MonoBehaviour
 	public void Back(){
 		// Back to full mode
 		Vector3 camera_aux;
-		int i;
 		
 		camera_aux = main_camera.transform.position;
 		camera_aux.z = -56.087f;
 		main_camera.transform.position = camera_aux;
-		i = 0;
 		camera_aux = main_camera.transform.position;
-		camera_aux.y = i;
+		camera_aux.y = 0;
 		main_camera.transform.position = camera_aux;
 		
 		finger_controller_sc.enabled = true;

@@ -68,25 +68,18 @@ public class visualizador_int_user_interaction : MonoBehaviour {
 		}
 		object_x.transform.RotateAround(-object_x.transform.up, dx*5);
 		
-		float y_y = object_y.transform.localRotation.x + dy*2.5f;
 		Quaternion quaternion = object_y.transform.localRotation;
-		float quaternion_scalar_x;
-		Quaternion quaternion1;
-		float quaternion_scalar_x1;
-		Quaternion quaternion2;
-		quaternion.x = y_y;
+		quaternion.x = object_y.transform.localRotation.x + dy*2.5f;
 		object_y.transform.localRotation = quaternion;
 		if(object_y.transform.localRotation.x > 0.7f){
-			quaternion_scalar_x = 0.7f;
-			quaternion1 = object_y.transform.localRotation;
-			quaternion1.x = quaternion_scalar_x;
-			object_y.transform.localRotation = quaternion1;
+			quaternion = object_y.transform.localRotation;
+			quaternion.x = 0.7f;
+			object_y.transform.localRotation = quaternion;
 		}	
 		if(object_y.transform.localRotation.x < -0.7f){
-			quaternion_scalar_x1 = -0.7f;
-			quaternion2 = object_y.transform.localRotation;
-			quaternion2.x = quaternion_scalar_x1;
-			object_y.transform.localRotation = quaternion2;
+			quaternion = object_y.transform.localRotation;
+			quaternion.x = -0.7f;
+			object_y.transform.localRotation = quaternion;
 		}
 		dx *= 0.9f;
 		dy *= 0.9f;

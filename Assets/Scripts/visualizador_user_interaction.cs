@@ -78,15 +78,15 @@ public class visualizador_user_interaction : MonoBehaviour
 		// Ajeita objeto pro y pra mover pro lado certo
 		this.object_x.transform.RotateAround(-this.object_x.transform.up, this.dx * 5);
 		// Limita rotacao vertical de -0.7 a 0.7
-		this.object_y.transform.localRotation = (new Quaternion(this.object_y.transform.localRotation.x + this.dy * 2.5f, this.object_y.transform.localRotation.y, this.object_y.transform.localRotation.z, this.object_y.transform.localRotation.w));
+		this.object_y.transform.localRotation = new Quaternion(this.object_y.transform.localRotation.x + this.dy * 2.5f, this.object_y.transform.localRotation.y, this.object_y.transform.localRotation.z, this.object_y.transform.localRotation.w);
 		if (this.object_y.transform.localRotation.x > 0.7f)
 		{
-			this.object_y.transform.localRotation = (new Quaternion(0.7f, this.object_y.transform.localRotation.y, this.object_y.transform.localRotation.z, this.object_y.transform.localRotation.w));
+			this.object_y.transform.localRotation = new Quaternion(0.7f, this.object_y.transform.localRotation.y, this.object_y.transform.localRotation.z, this.object_y.transform.localRotation.w);
 		}
 
 		if (this.object_y.transform.localRotation.x < -0.7f)
 		{
-			this.object_y.transform.localRotation = (new Quaternion(-0.7f, this.object_y.transform.localRotation.y, this.object_y.transform.localRotation.z, this.object_y.transform.localRotation.w));
+			this.object_y.transform.localRotation = new Quaternion(-0.7f, this.object_y.transform.localRotation.y, this.object_y.transform.localRotation.z, this.object_y.transform.localRotation.w);
 		}
 
 		// Desacelera rotacao
