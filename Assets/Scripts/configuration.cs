@@ -39,8 +39,8 @@ public class configuration : MonoBehaviour
         /////////////////////
         //Init. Sound preference
         /////////////////////
-        string sgn = PlayerPrefs.GetString("APP_Sound");
-        if (sgn == "Off") { PlayerPrefs.SetString("APP_Sound", "Off"); } else { PlayerPrefs.SetString("APP_Sound", "On"); }
+        string sound = PlayerPrefs.GetString("APP_Sound");
+        if (sound == "Off") { PlayerPrefs.SetString("APP_Sound", "Off"); } else { PlayerPrefs.SetString("APP_Sound", "On"); }
         /////////
         //End ISP
         /////////

@@ -108,8 +108,8 @@ public class entropion_procedure_jaeger : MonoBehaviour
 
                 transform.position = new Vector3(px, py, pz);
 
-                float anim_vel = (param - 0.2f) / (0.7f);
-                eyelid.GetComponent<Animation>()["move"].normalizedTime = anim_vel;
+                float anim_progress = (param - 0.2f) / (0.7f);
+                eyelid.GetComponent<Animation>()["move"].normalizedTime = anim_progress;
             }
         }
     }

@@ -117,13 +117,13 @@ public class entropion_procedure_scalpel : MonoBehaviour
 
                 float param = (curPosition.x - path1[ibegin].x) / (path1[iend].x - path1[ibegin].x);
 
-                float anim_vel = (curPosition.x - path1[0].x) / (path1[path1.Length - 1].x - path1[0].x);
+                float anim_progress = (curPosition.x - path1[0].x) / (path1[path1.Length - 1].x - path1[0].x);
 
                 curPosition.y = path1[ibegin].y + (path1[iend].y - path1[ibegin].y) * param;
 
-                if (anim_vel > eyelid.GetComponent<Animation>()["cut1"].normalizedTime)
+                if (anim_progress > eyelid.GetComponent<Animation>()["cut1"].normalizedTime)
                 {
-                    eyelid.GetComponent<Animation>()["cut1"].normalizedTime = anim_vel;
+                    eyelid.GetComponent<Animation>()["cut1"].normalizedTime = anim_progress;
                     if (eyelid.GetComponent<Animation>()["cut1"].normalizedTime >= 1.0f)
                     {
                         arrow_group_top.SetActive(false);
@@ -163,13 +163,13 @@ public class entropion_procedure_scalpel : MonoBehaviour
 
                 float param = (curPosition.x - path2[ibegin].x) / (path2[iend].x - path2[ibegin].x);
 
-                float anim_vel = (curPosition.x - path2[0].x) / (path2[path2.Length - 1].x - path2[0].x);
+                float anim_progress = (curPosition.x - path2[0].x) / (path2[path2.Length - 1].x - path2[0].x);
 
                 curPosition.y = path2[ibegin].y + (path2[iend].y - path2[ibegin].y) * param;
 
-                if (anim_vel > eyelid.GetComponent<Animation>()["cut2"].normalizedTime)
+                if (anim_progress > eyelid.GetComponent<Animation>()["cut2"].normalizedTime)
                 {
-                    eyelid.GetComponent<Animation>()["cut2"].normalizedTime = anim_vel;
+                    eyelid.GetComponent<Animation>()["cut2"].normalizedTime = anim_progress;
                 }
 
                 if (eyelid.GetComponent<Animation>()["cut2"].normalizedTime >= 1.0f)

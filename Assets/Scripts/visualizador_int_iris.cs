@@ -19,7 +19,7 @@ public class visualizador_int_iris : MonoBehaviour {
 	};
 	
 	private iris_states iris_state;
-	private float base_;
+	private float base_opening;
 	private float t;
 	private float lim_t;
 	private float max_d;
@@ -34,7 +34,7 @@ public class visualizador_int_iris : MonoBehaviour {
 		iris.GetComponent<Animation>()["anim"].speed = 0;
 		iris.GetComponent<Animation>()["anim"].normalizedTime = 0.3f;
 		
-		base_ = 0.3f;
+		base_opening = 0.3f;
 		touching = false;
 		touched = false;
 		
@@ -50,9 +50,9 @@ public class visualizador_int_iris : MonoBehaviour {
 		if(touching)
 		{
 			speed_factor = 2;
-			base_ = base_ +  Time.deltaTime;
-			if(base_ > 1)
-				base_ = 1;
+			base_opening = base_opening +  Time.deltaTime;
+			if(base_opening > 1)
+				base_opening = 1;
 		}
 		else
 		{
@@ -68,9 +68,9 @@ public class visualizador_int_iris : MonoBehaviour {
 				light_back.intensity = 0.5f;
 			
 			if(light_var.intensity >= 0.3f)
-				base_ = 0.3f*(1 - (light_var.intensity - 0.3f)/(1 - 0.3f));
+				base_opening = 0.3f*(1 - (light_var.intensity - 0.3f)/(1 - 0.3f));
 			else
-				base_ = 1 - (1 - 0.3f)*(light_var.intensity/0.3f);		
+				base_opening = 1 - (1 - 0.3f)*(light_var.intensity/0.3f);		
 		}
 		
 		if(!Input.GetMouseButton(0) && touching)
@@ -91,10 +91,10 @@ public class visualizador_int_iris : MonoBehaviour {
 		}
 		else if(iris_state == iris_states.Closing)
 		{
-			speed_factor = Mathf.Abs((base_ - max_d - iris.GetComponent<Animation>()["anim"].normalizedTime)*50) + 1;
+			speed_factor = Mathf.Abs((base_opening - max_d - iris.GetComponent<Animation>()["anim"].normalizedTime)*50) + 1;
 			iris.GetComponent<Animation>()["anim"].normalizedTime = iris.GetComponent<Animation>()["anim"].normalizedTime - Time.deltaTime*0.075f*speed_factor;
 			
-			if(iris.GetComponent<Animation>()["anim"].normalizedTime < base_ - max_d)
+			if(iris.GetComponent<Animation>()["anim"].normalizedTime < base_opening - max_d)
 			{
 				NextActivity();
 				touched = false;
@@ -106,14 +106,14 @@ public class visualizador_int_iris : MonoBehaviour {
 				speed_factor = 2;
 			else
 			{
-				speed_factor = Mathf.Abs((iris.GetComponent<Animation>()["anim"].normalizedTime - (base_ + max_d))*10) + 1;
+				speed_factor = Mathf.Abs((iris.GetComponent<Animation>()["anim"].normalizedTime - (base_opening + max_d))*10) + 1;
 				if(speed_factor > 2)
 					speed_factor = 2;
 			}
 			
 			iris.GetComponent<Animation>()["anim"].normalizedTime = iris.GetComponent<Animation>()["anim"].normalizedTime + Time.deltaTime*0.075f*speed_factor;
 			
-			if(iris.GetComponent<Animation>()["anim"].normalizedTime > base_ + max_d)
+			if(iris.GetComponent<Animation>()["anim"].normalizedTime > base_opening + max_d)
 				NextActivity();
 		}
 	}
