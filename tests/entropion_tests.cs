@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 and 5: the entropion tutorial, its exploration and its procedure; with job 3's info canvas, title and loading panel.
+// The entropion tutorial, its exploration and its procedure; with the info canvas, title and loading panel they use.
 public class entropion_tests
 {
     const string Msg = "text /info_canvas/panel/msg: ", Lid = "/main_object/object_y/object_x/eyelid";

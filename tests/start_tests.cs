@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 3: the boot, the splash screen, and the texts and sounds in two languages.
+// The boot, the splash screen, and the texts and sounds in two languages.
 public class start_tests
 {
     [Fact]

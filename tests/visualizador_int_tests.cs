@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 8 and 9: the interactive eye (light bar, pupil, double tap, drag) and the skull viewer.
+// The interactive eye (light bar, pupil, double tap, drag) and the skull viewer.
 public class visualizador_int_tests
 {
     static readonly Quaternion start = Quaternion.Euler(0, 0, 0);

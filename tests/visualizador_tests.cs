@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 and 7: the eye atlas, its parts and its systems menu.
+// The eye atlas, its parts and its systems menu.
 public class visualizador_tests
 {
     const string O = "/main_object/object/", X = "/main_object/object_y/object_x";
