@@ -69,7 +69,7 @@ public class visualizador_int_user_interaction : MonoBehaviour {
 		object_x.transform.RotateAround(-object_x.transform.up, dx*5);
 		
 		Quaternion quaternion = object_y.transform.localRotation;
-		quaternion.x = object_y.transform.localRotation.x + dy*2.5f;
+		quaternion.x += dy*2.5f;
 		object_y.transform.localRotation = quaternion;
 		if(object_y.transform.localRotation.x > 0.7f){
 			quaternion = object_y.transform.localRotation;
